@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public class SpaceshipGunFunctionality : MonoBehaviour {
+    public Rigidbody missile;
+    public float missileSpeed = 20;
 
     void Update()
     {
@@ -53,5 +55,9 @@ public class SpaceshipGunFunctionality : MonoBehaviour {
 
     private void OnInputEvent_FireMissle()
     {
+        // One unit ahead keeps the missile clear of the ship's own collider.
+        Rigidbody m = Instantiate(missile) as Rigidbody;
+        m.transform.position = transform.position + Vector3.forward;
+        m.velocity = Vector3.forward * missileSpeed;
     }
 }

@@ -139,10 +139,11 @@ public class SpaceshipPathFunctionality : MonoBehaviour
 
     void Update()
     {
-        // Touch input is ignored while Pauser._paused is set.
+        // Touch and click input are ignored while Pauser._paused is set.
         if (!Pauser._paused)
         {
             CheckTouchInput();
+            CheckClickInput();
         }
     }
 
