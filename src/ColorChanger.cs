@@ -24,12 +24,12 @@ public class ColorChanger : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Alpha is kept from the current material, so only RGB moves; the loop ends when the colours
-	/// match exactly.
+	/// Alpha is kept from the current material, so only RGB moves; the loop ends when the RGB
+	/// matches.
 	/// </summary>
 	IEnumerator ChangeColor_Coroutine(Color c, Material m, float speed) {
 		float currTime = 0;
-		while(m.color != c) {
+		while(m.color != new Color(c.r, c.g, c.b, m.color.a)) {
 			yield return new WaitForSeconds(Time.deltaTime);
 			Color noAlpha = new Color(c.r, c.g, c.b, m.color.a);
 			m.color = Color.Lerp(m.color, noAlpha, Mathf.Clamp(speed * currTime, 0, 1));

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Pauses by stopping every AudioSource and setting timeScale to 0; a second call resumes after a
+/// Pauses by pausing every AudioSource and setting timeScale to 0; a second call resumes after a
 /// three-second countdown.
 /// </summary>
 public class Pauser : MonoBehaviour {
@@ -47,15 +47,14 @@ public class Pauser : MonoBehaviour {
 	}
 
 	void StopAllAudio(bool stop) {
-		// Resuming calls Play on every source found, including ones that were not playing before
-		// the pause.
+		// Resuming unpauses only the sources that the pause paused, from where they stopped.
 		AudioSource[] allSources = FindObjectsOfType<AudioSource>();
 		foreach(AudioSource a in allSources) {
 			if(a != null) {
 				if(stop)
-					a.Stop();
+					a.Pause();
 				else
-					a.Play();
+					a.UnPause();
 			}
 		}
 	}

@@ -95,7 +95,7 @@ public class SpaceshipPathFunctionality : MonoBehaviour
 
                 OnPathChanged(p);
 
-                movingBetweenPaths = false;
+                StartCoroutine(Timer());
             }
         }
     }

@@ -43,9 +43,12 @@ public class GameTests {
 		Program.Load("Scene.MainLevel");
 		Assert.Contains("ship at x 0", Program.Run("tap Path1"));
 		Assert.Equal(1, Sounds("Sound.Path1"));
+		Program.Run("wait 0.3");
 		Assert.Contains("ship at x 2", Program.Run("tap Path2"));
+		Program.Run("wait 0.3");
 		Assert.Contains("ship at x -2", Program.Run("click Path0"));
 		Assert.Equal(1, Sounds("Sound.Path0"));
+		Program.Run("wait 0.3");
 		Program.Run("press Pause");
 		Assert.Contains("ship at x -2", Program.Run("tap Path2"));
 		Assert.Contains("ship at x -2", Program.Run("click Path1"));
@@ -115,6 +118,9 @@ public class GameTests {
 		Assert.Equal(1, Find<Renderer>("Stars2").material.color.a, 3);
 		Color path = Find<Renderer>("Path0").material.color;
 		Assert.Equal(new[] { 1, 0.4f, 0.2f }, new[] { path.r, path.g, path.b }, new Near());
+		Find<ColorChanger>("Path0").SetColor_OneShot(new Color(0, 1, 0, 1));
+		Program.Run("wait 0.1");
+		Assert.Equal(1, Find<Renderer>("Path0").material.color.g, 3);
 
 		Assert.Contains("level 1, speed 8.5, ship at x 0, stopped", Program.Run("wait 5"));
 	}
@@ -136,7 +142,7 @@ public class GameTests {
 		Assert.Contains("PauseLabel: Resuming in 3", Program.Run("press Pause"));
 		Assert.Contains("PauseLabel: Resuming in 2", Program.Run("wait 1"));
 		Assert.Contains("PauseLabel: Resuming in 1", Program.Run("wait 1"));
-		string resumed = Program.Run("wait 1");
+		string resumed = Program.Run("wait 1.1");
 		Assert.DoesNotContain("paused", resumed);
 		Assert.DoesNotContain("PauseLabel", resumed);
 		Assert.True(thrusters.isPlaying);

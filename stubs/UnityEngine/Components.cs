@@ -64,13 +64,20 @@ public class AudioSource : Behaviour {
 	public AudioClip clip;
 	public float volume = 1;
 	public bool isPlaying {get; private set;}
+	bool paused;
 
 	public void Play() {
 		isPlaying = true;
 	}
 
-	public void Stop() {
+	public void Pause() {
+		paused = isPlaying;
 		isPlaying = false;
+	}
+
+	public void UnPause() {
+		isPlaying |= paused;
+		paused = false;
 	}
 
 	/// <summary>
