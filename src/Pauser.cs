@@ -14,7 +14,7 @@ public class Pauser : MonoBehaviour {
 	
 	public void Pause() {
 		if(!_paused) {
-			StopAllAudio(true);
+			PauseAllAudio(true);
 			pauseLabel.text = "Paused!";
 			pauseLabel.cachedGameObject.SetActive(true);
 			_paused = true;
@@ -42,16 +42,16 @@ public class Pauser : MonoBehaviour {
 		pauseLabel.cachedGameObject.SetActive(false);
 		_paused = false;
 		Time.timeScale = 1;
-		StopAllAudio(false);
+		PauseAllAudio(false);
 		AudioSource.PlayClipAtPoint(resumeSound, Camera.main.transform.position, 0.5f);
 	}
 
-	void StopAllAudio(bool stop) {
+	void PauseAllAudio(bool pause) {
 		// Resuming unpauses only the sources that the pause paused, from where they stopped.
 		AudioSource[] allSources = FindObjectsOfType<AudioSource>();
 		foreach(AudioSource a in allSources) {
 			if(a != null) {
-				if(stop)
+				if(pause)
 					a.Pause();
 				else
 					a.UnPause();
