@@ -15,9 +15,7 @@ public class Path : PlayerInteractivityLayer {
     private Material m;
 
     //for changing material
-    private Color
-
-    newColor = new Color();
+    private Color newColor = new Color();
 
     //static var, to setup paths 'connections'
     private static Path _currentPath = null;
