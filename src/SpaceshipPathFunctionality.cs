@@ -103,8 +103,7 @@ public class SpaceshipPathFunctionality : MonoBehaviour
     private IEnumerator ChangePlayerPathing_IEnumerator(Path p)
     {
         //gravitate towards path
-        float distance = 0;
-        distance =  Mathf.Abs(_t.position.x - p.midPoint.position.x);
+        float distance = Mathf.Abs(_t.position.x - p.midPoint.position.x);
         // If the ship is already within allowed_DistanceFromMidpoint on x, the coroutine ends at
         // once.
         while (distance > allowed_DistanceFromMidpoint)
