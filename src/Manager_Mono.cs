@@ -14,7 +14,7 @@ public class Manager_Mono : MonoBehaviour {
 	public AudioClip onLevelChange_Sound;
 	public List<Path> paths = new List<Path>();
 	
-	Manager_Mono _i;
+	Manager_Mono _instance;
 
 	/// <summary>
 	/// Level threshold grows with level and speed gain, e.g. 20 * 2 * (1 + 3/9) ≈ 53.3 at speed 9
@@ -33,12 +33,12 @@ public class Manager_Mono : MonoBehaviour {
 		l = GetComponent<OnLevelUp>();
 		Manager.currentScore = 0;
 
-		// _i is an instance field, so each new instance starts with it null and this check never
-		// destroys anything.
-		if(_i != null && _i != this) {
+		// _instance is an instance field, so each new instance starts with it null and this check
+		// never destroys anything.
+		if(_instance != null && _instance != this) {
 			Destroy(gameObject);
 		}
-		_i = this;
+		_instance = this;
 
 		Manager.LoadScore();
 	}
